@@ -1,6 +1,5 @@
 using Galrotia.SYNOLIO.Service.Data;
 using Galrotia.SYNOLIO.Site.Core.Services;
-using GalroTia.Common;
 
 namespace Galrotia.SYNOLIO.Site.Core.Realex
 {
