@@ -190,7 +190,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Services
         public static WaiverBalance[] GetWaiverBalances(string accountNumber)
         {
             WaiverBalance[] result = null;
-            ServiceInvoker.Using(Create, client => result = client.GetWaiverBalances(SiteContext.Current.CurrentAccountNumber));
+            ServiceInvoker.Using(Create, client => result = client.GetWaiverBalances(accountNumber));
 
             return result;
         }
