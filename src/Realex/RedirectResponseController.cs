@@ -85,7 +85,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
 
         public bool IsResponseHashValid(RedirectPayment payment, RealexSettings settings, out string responseHash)
         {
-            responseHash = GetResponseHash(payment.TimeStamp.ToString(TimeStampFormat), RealexSettings.GetSettings(), payment);
+            responseHash = GetResponseHash(payment.TimeStamp.ToString(TimeStampFormat), settings, payment);
             if (responseHash == payment.SHA1Hash)
             {
                 return true;
@@ -113,7 +113,6 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             builder.AppendLine("<input type=\"hidden\" name=\"AUTO_SETTLE_FLAG\" value=\"1\" />");
 
             AddField(builder, KeyAccount, settings.GetAccountName(culture));
-            AddField(builder, KeyTimeStamp, timestamp);
             AddField(builder, KeyTimeStamp, timestamp);
             AddField(builder, KeyOrderId, orderId);
             AddField(builder, KeyAmount, amount.ToString());
