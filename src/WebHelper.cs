@@ -203,9 +203,7 @@ namespace Galrotia.SYNOLIO.Site.Core
         /// <param name="workPhoneNumberWithoutPrefix">The work phone number without prefix.</param>
         public static string GetDataWorkPhoneNumber(string workPhoneNumberWithoutPrefix)
         {
-            // The resource key starts with lower-case "workPhoneNumberDataPrefix", while display
-            // uses "WorkPhoneNumberDataPrefix".
-            var telephonNumberPrefix = (string)HttpContext.GetGlobalResourceObject("Resource", "workPhoneNumberDataPrefix");
+            var telephonNumberPrefix = (string)HttpContext.GetGlobalResourceObject("Resource", "WorkPhoneNumberDataPrefix");
             return GetDataTelephoneNumber(workPhoneNumberWithoutPrefix, telephonNumberPrefix);
         }
     }
