@@ -5,11 +5,11 @@ cd "$(dirname "$0")"
 dotnet build tests -nologo -v q
 log=$(mktemp)
 run() {
-  timeout 180 mono tests/bin/Debug/Galrotia.SYNOLIO.Site.Core.Tests.exe -noColor "$@" | tee "$log"
+  timeout 120 mono tests/bin/Debug/Galrotia.SYNOLIO.Site.Core.Tests.exe -noColor "$@" | tee "$log"
 }
 # Mono's net.tcp listener now and then loses a connection to the service stand-in, and the call
-# waits forever (README): only a run that hung like that is run again, twice at the most.
-for attempt in 1 2 3; do
+# waits forever (README): only a run that hung like that is run again, three times at the most.
+for attempt in 1 2 3 4; do
   status=0
   run "$@" || status=$?
   [ "$status" = 124 ] || break
