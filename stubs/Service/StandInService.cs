@@ -65,19 +65,26 @@ namespace Galrotia.SYNOLIO.Service
             return data.Accounts.FirstOrDefault(a => a.User.AccountNumber == accountNumber);
         }
 
+        private Account FindAccount(int userId)
+        {
+            return data.Accounts.FirstOrDefault(a => a.User.UserId == userId);
+        }
+
         private Account GetAccount(int userId)
         {
-            var account = data.Accounts.FirstOrDefault(a => a.User.UserId == userId);
-            if (account == null)
-            {
-                throw Fault(MembershipError.UserNotFound);
-            }
-            return account;
+            return Required(FindAccount(userId));
         }
 
         private Account GetAccount(string accountNumber)
         {
-            var account = FindAccount(accountNumber);
+            return Required(FindAccount(accountNumber));
+        }
+
+        /// <summary>
+        /// The account an operation needs; an unknown user is a fault.
+        /// </summary>
+        private static Account Required(Account account)
+        {
             if (account == null)
             {
                 throw Fault(MembershipError.UserNotFound);
@@ -158,7 +165,7 @@ namespace Galrotia.SYNOLIO.Service
 
         public User GetRegistrationConfirmationUser(int userId)
         {
-            var account = data.Accounts.FirstOrDefault(a => a.User.UserId == userId);
+            var account = FindAccount(userId);
             return account == null ? null : account.User;
         }
 
