@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Security.Principal;
 using System.ServiceModel;
 using System.Threading;
@@ -14,7 +15,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
 {
     /// <summary>
     /// Hosts the service stand-in on the tests' seed in this process, where the test App.config
-    /// points the library's clients, and runs SiteContext.Initialize as the site's start does.
+    /// points the library's clients, and starts the library as the site's Global.asax does: AppSettings
+    /// first (its type initializer calls MembershipController, whose own reads AppSettings), then
+    /// SiteContext.Initialize.
     /// </summary>
     public sealed class ServiceFixture : IDisposable
     {
@@ -24,6 +27,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         public ServiceFixture()
         {
             host = StandInService.Open(StandInService.DefaultPort, SeedPath);
+            RuntimeHelpers.RunClassConstructor(typeof(AppSettings).TypeHandle);
             SiteContext.Initialize();
         }
 
