@@ -43,7 +43,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
             }
             config.Save(Path.Combine(Folder, "web.config"));
             var nginxConf = Path.Combine(Folder, "nginx.conf");
-            File.WriteAllText(nginxConf, File.ReadAllText(nginxConf).Replace("127.0.0.1:8080", "127.0.0.1:" + port).Replace("127.0.0.1:9000", "127.0.0.1:" + (port + 1)).Replace("fastcgi_pass", "fastcgi_read_timeout 1h;\n            fastcgi_pass"));
+            File.WriteAllText(nginxConf, File.ReadAllText(nginxConf).Replace("127.0.0.1:8080", "127.0.0.1:" + port).Replace("127.0.0.1:9000", "127.0.0.1:" + (port + 1)));
 
             fastCgi = Start("fastcgi-mono-server4", "--applications=/:. --socket=tcp --address=127.0.0.1 --port=" + (port + 1));
             nginx = Start("nginx", "-p " + Folder + "/ -c nginx.conf");
@@ -78,8 +78,6 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
             var request = (HttpWebRequest)WebRequest.Create(Url + path);
             request.CookieContainer = cookies;
             request.AllowAutoRedirect = false;
-            // A call the service stand-in loses (README) then hangs the run, which test.sh runs again.
-            request.Timeout = Timeout.Infinite;
             if (form != null)
             {
                 request.Method = "POST";

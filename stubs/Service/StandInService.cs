@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.ServiceModel.Description;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Galrotia.SYNOLIO.Service.Data;
@@ -51,6 +52,11 @@ namespace Galrotia.SYNOLIO.Service
             host.AddServiceEndpoint(typeof(IAccountInfoService), binding, "AccountInfoService");
             host.AddServiceEndpoint(typeof(IInfoService), binding, "InfoService");
             host.AddServiceEndpoint(typeof(IPaymentService), binding, "PaymentService");
+            // One session at a time: Mono's net.tcp listener reads the remote end point of every
+            // channel it still lists when it takes a new connection, and drops that connection on
+            // the ObjectDisposedException of a channel that is closing just then; the next call
+            // then waits forever. With one session, the last channel has left that list first.
+            host.Description.Behaviors.Add(new ServiceThrottlingBehavior { MaxConcurrentSessions = 1 });
             host.Open();
             return host;
         }
