@@ -42,7 +42,8 @@ public class Probe : IHttpHandler, IRequiresSessionState
             case "email":
                 EmailService.GenerateRealexPaymentRedirectConfirmationEmail("100001", "12.50", "52.50");
                 var user = MembershipController.GetUserByAccountNumber("100001");
-                output.Write(EmailService.GenerateRegistrationConfirmationEmail(user).Body + "|" + MessageBuilder.BuildFeedbackMessage("ann@example.com", "Ann", "Hi", "Hello").Subject);
+                MessageBuilder.BuildFeedbackMessage("ann@example.com", "Ann", "Hi", "Hello").Send();
+                output.Write(EmailService.GenerateRegistrationConfirmationEmail(user).Body);
                 break;
             case "gateway":
                 string redirectUrl, hash;

@@ -92,7 +92,10 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
             }
         }
 
-        private Process Start(string program, string arguments)
+        /// <summary>
+        /// Starts a program in the site's folder.
+        /// </summary>
+        public Process Start(string program, string arguments)
         {
             return Process.Start(new ProcessStartInfo(program, arguments) { WorkingDirectory = Folder, UseShellExecute = false, RedirectStandardOutput = true });
         }

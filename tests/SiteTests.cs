@@ -1,8 +1,12 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using System.Web;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Galrotia.SYNOLIO.Site.Core.Tests
@@ -10,16 +14,35 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
     public sealed class SiteFixture : IDisposable
     {
         public readonly SiteHost Site = new SiteHost("synolio-site", 8180);
-        public readonly MailSink Mail;
+        private readonly Process mail;
 
+        /// <summary>
+        /// Starts the SMTP server as site/start.sh does, at the host and port of the site's mailSettings.
+        /// </summary>
         public SiteFixture()
         {
-            Mail = new MailSink(Path.Combine(Site.Folder, "App_Data/Mail"));
+            var network = XDocument.Load(Path.Combine(Site.Folder, "web.config")).Descendants("network").Single();
+            var host = (string)network.Attribute("host");
+            var port = (int)network.Attribute("port");
+            mail = Site.Start("/usr/bin/aiosmtpd", "-n -l " + host + ":" + port + " -c aiosmtpd.handlers.Mailbox App_Data/Mail");
+            for (var tries = 0; ; tries++)
+            {
+                try
+                {
+                    new TcpClient(host, port).Close();
+                    return;
+                }
+                catch (SocketException) when (tries < 50)
+                {
+                    Thread.Sleep(200);
+                }
+            }
         }
 
         public void Dispose()
         {
-            Mail.Dispose();
+            mail.Kill();
+            mail.WaitForExit();
             Site.Dispose();
         }
     }
@@ -93,13 +116,18 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         }
 
         [Fact]
-        public void EmailsGoToThePickupFolderAndCarryAbsoluteLinks()
+        public void EmailsGoToTheSmtpServerAndCarryAbsoluteLinks()
         {
-            var answer = site.Get("Probe.ashx?job=email").Split('|');
-            var mail = Directory.GetFiles(Path.Combine(site.Folder, "App_Data/Mail"), "*.eml").Select(File.ReadAllText).Single();
-            Assert.Contains("mary.byrne@example.com", mail);
-            Assert.Contains(site.Url + "RegistrationConfirmation.aspx?id=", answer[0]);
-            Assert.Equal("Naas : Web : Hi", answer[1]);
+            var answer = site.Get("Probe.ashx?job=email");
+            var mail = Directory.GetFiles(Path.Combine(site.Folder, "App_Data/Mail/new")).Select(File.ReadAllText).ToArray();
+            Assert.Equal(2, mail.Length);
+            var payment = mail.Single(m => m.Contains("To: mary.byrne@example.com"));
+            Assert.Contains("Subject: Your payment has been received", payment);
+            Assert.Contains("Thank you for your payment on account 100001.\nPayment total: 12.50\nBalance: 52.50", payment.Replace("\r\n", "\n"));
+            var feedback = mail.Single(m => m.Contains("To: feedback@example.com"));
+            Assert.Contains("Subject: Naas : Web : Hi", feedback);
+            Assert.Contains("Sent by Ann (ann@example.com)\nHello", feedback.Replace("\r\n", "\n"));
+            Assert.Contains(site.Url + "RegistrationConfirmation.aspx?id=", answer);
         }
 
         [Fact]
