@@ -49,7 +49,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
             Assert.Equal("internetga", form["ACCOUNT"]);
             Assert.Equal("1250", form["AMOUNT"]);
             Assert.Equal(Sign(settings.SharedSecret, form["TIMESTAMP"], settings.MerchantId, form["ORDER_ID"], "1250", "EUR"), form["SHA1HASH"]);
-            Assert.Equal("2.5", HttpUtility.ParseQueryString(form["ANYTHING ELSE"])["SC"]);
+            var info = HttpUtility.ParseQueryString(form["ANYTHING ELSE"]);
+            Assert.Equal("2.5", info["SC"]);
+            Assert.Equal(Sign(settings.SharedSecret, form["ORDER_ID"], "10", "2.5"), info["CH"]);
             Assert.Equal(AppSettings.RealexRedirectPaymentPostBackUrl, view.SubmitButton.PostBackUrl);
         }
 
@@ -59,6 +61,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
             var settings = new RealexSettings { MerchantId = "other", SharedSecret = "other-secret" };
             var payment = new RedirectPayment { OrderId = "100001_1", ResultCode = "00", ResultMessage = "AUTHORISED", PaymentReference = "p1", AuthCode = "a1", TimeStamp = new DateTime(2026, 12, 14, 12, 0, 0) };
             payment.SHA1Hash = Sign("other-secret", "20261214120000", "other", "100001_1", "00", "AUTHORISED", "p1", "a1");
+            payment.CreditsHash = Sign("other-secret", "100001_1", "0", "0");
             string hash;
             Assert.True(new RedirectResponseController().IsResponseHashValid(payment, settings, out hash));
         }

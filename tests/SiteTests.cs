@@ -133,11 +133,12 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         [Fact]
         public void GatewayAnswerIsReadAndItsSignatureChecked()
         {
-            var info = "LC=10.5&SC=2&AN=100001&RU=" + HttpUtility.UrlEncode("/Account/PaymentResult.aspx");
-            Func<string, string> form = message => "ORDER_ID=100001_1&RESULT=00&MESSAGE=" + message + "&PASREF=p1&AUTHCODE=a1&TIMESTAMP=20261214120000&CVNRESULT=M&ANYTHING+ELSE=" + HttpUtility.UrlEncode(info)
-                + "&SHA1HASH=" + PaymentPageTests.Sign("secret", "20261214120000", "greenbins", "100001_1", "00", "AUTHORISED", "p1", "a1");
-            Assert.Equal("100001_1|100001|10.5|/Account/PaymentResult.aspx|True", site.Get("Probe.ashx?job=gateway", form: form("AUTHORISED")));
-            Assert.EndsWith("|False", site.Get("Probe.ashx?job=gateway", form: form("CHANGED")));
+            var info = "SC=2&AN=100001&RU=" + HttpUtility.UrlEncode("/Account/PaymentResult.aspx") + "&CH=" + PaymentPageTests.Sign("secret", "100001_1", "10.5", "2");
+            Func<string, string, string> form = (message, liftCredit) => "ORDER_ID=100001_1&RESULT=00&MESSAGE=" + message + "&PASREF=p1&AUTHCODE=a1&TIMESTAMP=20261214120000&CVNRESULT=M&ANYTHING+ELSE="
+                + HttpUtility.UrlEncode("LC=" + liftCredit + "&" + info) + "&SHA1HASH=" + PaymentPageTests.Sign("secret", "20261214120000", "greenbins", "100001_1", "00", "AUTHORISED", "p1", "a1");
+            Assert.Equal("100001_1|100001|10.5|/Account/PaymentResult.aspx|True", site.Get("Probe.ashx?job=gateway", form: form("AUTHORISED", "10.5")));
+            Assert.EndsWith("|False", site.Get("Probe.ashx?job=gateway", form: form("CHANGED", "10.5")));
+            Assert.EndsWith("|False", site.Get("Probe.ashx?job=gateway", form: form("AUTHORISED", "100.5")));
         }
 
         [Fact]

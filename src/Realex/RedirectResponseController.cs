@@ -32,6 +32,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
         private const string KeyServiceCredit = "SC";
         private const string KeyAccountNumber = "AN";
         private const string KeyRedirectUrl = "RU";
+        private const string KeyCreditsHash = "CH";
 
 		private string ResponseHashBuilderFormatString = "{0}.{1}.{2}.{3}.{4}.{5}.{6}";
 		private string HashAndSecretFormatString = "{0}.{1}";
@@ -75,7 +76,8 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
                                   TimeStamp = DateTime.ParseExact(request.Form[KeyTimeStamp], TimeStampFormat, CultureInfo.InvariantCulture),
                                   CvnResult = request.Form[KeyCvnResult],
                                   AuthCode = request.Form[KeyResultAuthCode],
-                                  SHA1Hash = request.Form[KeyResultSHA1HASH]
+                                  SHA1Hash = request.Form[KeyResultSHA1HASH],
+                                  CreditsHash = infoAdditional[KeyCreditsHash]
                               };
 
             redirectUrl = infoAdditional[KeyRedirectUrl];
@@ -86,7 +88,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
         public bool IsResponseHashValid(RedirectPayment payment, RealexSettings settings, out string responseHash)
         {
             responseHash = GetResponseHash(payment.TimeStamp.ToString(TimeStampFormat), settings, payment);
-            if (responseHash == payment.SHA1Hash)
+            // The credits come back in the additional info, which the gateway's hash does not
+            // cover, so they must carry the site's own hash for this order.
+            if (responseHash == payment.SHA1Hash && GetCreditsHash(settings, payment.OrderId, payment.LiftCredit, payment.ServiceCredit) == payment.CreditsHash)
             {
                 return true;
             }
@@ -116,7 +120,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             AddField(builder, KeyTimeStamp, timestamp);
             AddField(builder, KeyOrderId, orderId);
             AddField(builder, KeyAmount, amount.ToString());
-            AddField(builder, KeyAdditionalInfo, CreateAdditionalInfo(view));
+            AddField(builder, KeyAdditionalInfo, CreateAdditionalInfo(view, GetCreditsHash(settings, orderId, view.LiftCredit, view.ServiceCredit)));
 
             return builder.ToString();
         }
@@ -142,7 +146,14 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             return hash;
         }
 
-        private string CreateAdditionalInfo(IRedirectPaymentView view)
+        private string GetCreditsHash(RealexSettings settings, string orderId, decimal liftCredit, decimal serviceCredit)
+        {
+            string data = string.Format(CultureInfo.InvariantCulture, "{0}.{1}.{2}", orderId, liftCredit, serviceCredit);
+            var partString = RealexProcessor.ComputeSha1Hash(data).ToLower();
+            return RealexProcessor.ComputeSha1Hash(string.Format(HashAndSecretFormatString, partString, settings.SharedSecret)).ToLower();
+        }
+
+        private string CreateAdditionalInfo(IRedirectPaymentView view, string creditsHash)
         {
             var builder = new QueryStringBuilder();
 
@@ -150,6 +161,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             builder.Add(KeyServiceCredit, view.ServiceCredit.ToString(CultureInfo.InvariantCulture));
             builder.Add(KeyAccountNumber, view.AccountNumber);
             builder.Add(KeyRedirectUrl, view.RedirectUrl);
+            builder.Add(KeyCreditsHash, creditsHash);
 
             return builder.ToString();
         }

@@ -44,6 +44,11 @@ namespace Galrotia.SYNOLIO.Service.Data
         [DataMember]
         public string SHA1Hash { get; set; }
 
+        /// <summary>
+        /// The site's own hash of the credits, read back from the gateway's answer; not sent to the service.
+        /// </summary>
+        public string CreditsHash { get; set; }
+
         public bool IsSuccess
         {
             get { return ResultCode == SuccessCode; }
