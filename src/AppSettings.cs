@@ -209,7 +209,7 @@ namespace Galrotia.SYNOLIO.Site.Core
         /// </summary>
         public static string ImagesUrl
         {
-            get { return ApplicationUrl + "/Images/"; }
+            get { return ApplicationUrl.TrimEnd('/') + "/Images/"; }
         }
 
         /// <summary>
@@ -217,7 +217,7 @@ namespace Galrotia.SYNOLIO.Site.Core
         /// </summary>
         public static string FlagsUrl
         {
-            get { return ImagesUrl + "/Flags/"; }
+            get { return ImagesUrl + "Flags/"; }
         }
 
         /// <summary>
@@ -225,7 +225,7 @@ namespace Galrotia.SYNOLIO.Site.Core
         /// </summary>
         public static string CssUrl
         {
-            get { return ApplicationUrl + "/Styles/"; }
+            get { return ApplicationUrl.TrimEnd('/') + "/Styles/"; }
         }
 
         /// <summary>

@@ -60,6 +60,9 @@ public class Probe : IHttpHandler, IRequiresSessionState
                 builder.SetAttribute("name", "Mary");
                 output.Write(builder.Build("$loc.Greeting$ $name$: $glob.TextSuccess$ $linkForgotPac$Forgot?$linkEnd$"));
                 break;
+            case "paths":
+                output.Write(string.Join("|", AppSettings.ImagesUrl, AppSettings.FlagsUrl, AppSettings.CssUrl));
+                break;
             case "redirect":
                 Redirector.GoToAccountSummaryPage();
                 output.Write(Redirector.GetInvoiceFilePageUrl(5, 1) + "|" + Redirector.GetRestorePacPageUrl(new Guid("0e1d6c5a-3b2f-4c1e-9a7d-5f4e3d2c1b0a")));

@@ -157,6 +157,12 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         }
 
         [Fact]
+        public void PathsAtTheSiteRootStartWithOneSlash()
+        {
+            Assert.Equal("/Images/|/Images/Flags/|/Styles/", site.Get("Probe.ashx?job=paths"));
+        }
+
+        [Fact]
         public void RedirectorSendsToPagesAndBuildsTheirAbsoluteUrls()
         {
             var answer = site.Get("Probe.ashx?job=redirect");
