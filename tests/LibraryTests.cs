@@ -39,12 +39,12 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         }
 
         [Fact]
-        public void TimeConverterKeepsDaysAndHoursBothWays()
+        public void TimeConverterKeepsHoursAndMinutesBothWays()
         {
             var converter = new TimeConverter();
-            var time = converter.ConvertFrom(null, CultureInfo.InvariantCulture, "1.06:30:00");
-            Assert.Equal("1.06:00:00", converter.ConvertTo(null, CultureInfo.InvariantCulture, time, typeof(string)));
-            Assert.Equal("2.05:00:00", converter.ConvertTo(null, CultureInfo.InvariantCulture, new Time(2, 5), typeof(string)));
+            var time = converter.ConvertFrom(null, CultureInfo.InvariantCulture, "08:30:15");
+            Assert.Equal("08:30:00", converter.ConvertTo(null, CultureInfo.InvariantCulture, time, typeof(string)));
+            Assert.Equal("17:45:00", converter.ConvertTo(null, CultureInfo.InvariantCulture, new Time(17, 45), typeof(string)));
         }
 
         [Fact]

@@ -7,8 +7,8 @@ namespace Galrotia.SYNOLIO.Site.Core.Configuration
   using Galrotia.SYNOLIO.Service.Data;
 
   /// <summary>
-  /// Reads config strings in TimeSpan format, keeping only days and hours: "1.06:30:00" gives
-  /// Time(1, 6), and the minutes and seconds are dropped.
+  /// Reads config strings in TimeSpan format as a time of day, keeping hours and minutes: "08:30:15"
+  /// gives Time(8, 30), and the seconds are dropped.
   /// </summary>
   public class TimeConverter : ConfigurationConverterBase
   {
@@ -47,7 +47,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Configuration
       // Parsed with the invariant culture so the config value reads the same on any server
       // culture.
       var time = TimeSpan.Parse((string)data, CultureInfo.InvariantCulture);
-      return new Time(time.Days, time.Hours);
+      return new Time(time.Hours, time.Minutes);
     }
 
     #endregion

@@ -3,25 +3,25 @@ using System;
 namespace Galrotia.SYNOLIO.Service.Data
 {
     /// <summary>
-    /// A time of the week's service periods, in days and hours.
+    /// A time of day of the service periods, in hours and minutes.
     /// </summary>
     public class Time
     {
-        private readonly int days;
         private readonly int hours;
+        private readonly int minutes;
 
-        public Time(int days, int hours)
+        public Time(int hours, int minutes)
         {
-            this.days = days;
             this.hours = hours;
+            this.minutes = minutes;
         }
 
         /// <summary>
-        /// In TimeSpan form, "1.06:00:00" for one day and six hours.
+        /// In TimeSpan form, "08:30:00" for half past eight.
         /// </summary>
         public override string ToString()
         {
-            return new TimeSpan(days, hours, 0, 0).ToString();
+            return new TimeSpan(hours, minutes, 0).ToString();
         }
     }
 }
