@@ -133,6 +133,8 @@ namespace Galrotia.SYNOLIO.Site.Core
 
 		public void SetAttribute(string key, object value)
 		{
+			// StringTemplate adds a value set again to the one before it, so the old one goes first.
+			_parser.RemoveAttribute(key);
 			_parser.SetAttribute(key, value);
 		}
 		public string BuildLocal(string key)
@@ -153,18 +155,18 @@ namespace Galrotia.SYNOLIO.Site.Core
 		{
 			_parser.Template = template;
 
-			// The renderer and the built-in attributes are set again on every call, so a template
-			// always sees the links, linkEnd, glob and loc; attributes added through SetAttribute
-			// persist across calls on the same instance.
+			// The renderer and the built-in attributes are set again on every call, replacing those
+			// of the call before, so a template always sees the links, linkEnd, glob and loc;
+			// attributes added through SetAttribute persist across calls on the same instance.
 			_parser.RegisterRenderer(typeof(Link), new LinkRenderer(_globalResource));
-			_parser.SetAttribute("linkLogin", new Link("Login", "PageNameLogin"));
-			_parser.SetAttribute("linkForgotPac", new Link("ForgotPac", "PageNameForgotPAC"));
-			_parser.SetAttribute("linkNotRegistered", new Link("Register", "PageNameRegister"));
-			_parser.SetAttribute("linkNoPac", new Link("NoPac", "PageNameNoPAC"));
-			_parser.SetAttribute("linkContactUs", new Link("ContactUs", "PageNameContactUs"));
-			_parser.SetAttribute("linkEnd", "</a>");
-			_parser.SetAttribute("glob", new GlobalSource(_globalResource, GlobalClassKey));
-			_parser.SetAttribute("loc", new LocalSource(LocalResource));
+			SetAttribute("linkLogin", new Link("Login", "PageNameLogin"));
+			SetAttribute("linkForgotPac", new Link("ForgotPac", "PageNameForgotPAC"));
+			SetAttribute("linkNotRegistered", new Link("Register", "PageNameRegister"));
+			SetAttribute("linkNoPac", new Link("NoPac", "PageNameNoPAC"));
+			SetAttribute("linkContactUs", new Link("ContactUs", "PageNameContactUs"));
+			SetAttribute("linkEnd", "</a>");
+			SetAttribute("glob", new GlobalSource(_globalResource, GlobalClassKey));
+			SetAttribute("loc", new LocalSource(LocalResource));
 
 			return _parser.ToString();
 		}

@@ -58,7 +58,8 @@ public class Probe : IHttpHandler, IRequiresSessionState
             case "template":
                 var builder = new MessageBuilder(key => key == "Greeting" ? "Hello" : null);
                 builder.SetAttribute("name", "Mary");
-                output.Write(builder.Build("$loc.Greeting$ $name$: $glob.TextSuccess$ $linkForgotPac$Forgot?$linkEnd$"));
+                var template = "$loc.Greeting$ $name$: $glob.TextSuccess$ $linkForgotPac$Forgot?$linkEnd$";
+                output.Write(builder.Build(template) + "\n" + builder.Build(template));
                 break;
             case "paths":
                 output.Write(string.Join("|", AppSettings.ImagesUrl, AppSettings.FlagsUrl, AppSettings.CssUrl));

@@ -150,10 +150,10 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         }
 
         [Fact]
-        public void TemplatesRenderAttributesResourcesAndLinks()
+        public void TemplatesRenderAttributesResourcesAndLinksOnEveryBuild()
         {
-            Assert.Equal("Hello Mary: Your changes have been saved. <a href='" + site.Url + "ForgotPAC.aspx' title='View the \"Forgot PAC\" page'>Forgot?</a>",
-                site.Get("Probe.ashx?job=template"));
+            var message = "Hello Mary: Your changes have been saved. <a href='" + site.Url + "ForgotPAC.aspx' title='View the \"Forgot PAC\" page'>Forgot?</a>";
+            Assert.Equal(new[] { message, message }, site.Get("Probe.ashx?job=template").Split('\n'));
         }
 
         [Fact]

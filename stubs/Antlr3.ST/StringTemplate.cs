@@ -1,5 +1,6 @@
 // Stand-in for StringTemplate's C# API, namespace Antlr3.ST (the package Antlr3.StringTemplate is
-// not served): the members MessageBuilder calls, rendering $name$ and $name.key$.
+// not served): the members MessageBuilder calls, rendering $name$ and $name.key$; an attribute set
+// twice holds both values, as StringTemplate's own does.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -22,11 +23,23 @@ namespace Antlr3.ST
         public string Template { get; set; }
 
         /// <summary>
-        /// Sets an attribute; setting it again replaces the value.
+        /// Sets an attribute; setting it again adds the value, making the attribute a list.
         /// </summary>
         public void SetAttribute(string name, object value)
         {
+            object old;
+            if (attributes.TryGetValue(name, out old))
+            {
+                var values = old as List<object> ?? new List<object> { old };
+                values.Add(value);
+                value = values;
+            }
             attributes[name] = value;
+        }
+
+        public void RemoveAttribute(string name)
+        {
+            attributes.Remove(name);
         }
 
         public void RegisterRenderer(Type type, IAttributeRenderer renderer)
@@ -36,8 +49,8 @@ namespace Antlr3.ST
 
         /// <summary>
         /// $name$ is the attribute, written through the renderer registered for its type, else
-        /// its ToString(); $name.key$ is a property of the attribute or its string indexer. An
-        /// attribute never set renders as nothing.
+        /// its ToString(), and a list as its values one after another; $name.key$ is a property
+        /// of the attribute or its string indexer. An attribute never set renders as nothing.
         /// </summary>
         public override string ToString()
         {
@@ -69,6 +82,11 @@ namespace Antlr3.ST
             if (value == null)
             {
                 return string.Empty;
+            }
+            var values = value as List<object>;
+            if (values != null)
+            {
+                return string.Concat(values.ConvertAll(Render));
             }
             IAttributeRenderer renderer;
             return renderers.TryGetValue(value.GetType(), out renderer) ? renderer.ToString(value) : value.ToString();
