@@ -45,6 +45,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Tests
         {
             var provider = new SiteSecurityProvider();
             var pac = provider.GetPassword(John, null);
+            Assert.Null(provider.GetPassword("999999", null));
             Assert.True(provider.ValidateUser(John, pac));
             Assert.False(provider.ValidateUser(John, pac + "9"));
             Assert.Equal("john.walsh@example.com", provider.GetUser(John, false).Email);

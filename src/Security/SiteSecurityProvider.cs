@@ -23,7 +23,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Security
         {
             var user = MembershipController.GetUserByAccountNumber(username);
 
-            return user.PersonalAccessCode;
+            return user == null ? null : user.PersonalAccessCode;
         }
 		public override bool ChangePassword(string username, string oldPassword, string newPassword)
 		{
