@@ -30,7 +30,7 @@ namespace Galrotia.SYNOLIO.Site.Core
             set
             {
                 _current = value;
-                AppContext.CurrentApp = (AppContext)value;
+                AppContext.CurrentApp = value;
             }
         }
         #endregion

@@ -26,7 +26,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Configuration
 		/// <param name="element">The element.</param>
 		protected override object GetElementKey(ConfigurationElement element)
 		{
-			return ((HiddenPageElement)(element)).SiteMapNodeUrl;
+			return ((HiddenPageElement)element).SiteMapNodeUrl;
 		}
 
 		#endregion

@@ -38,8 +38,8 @@ namespace Galrotia.SYNOLIO.Site.Core.Configuration
 
     public override object ConvertTo(ITypeDescriptorContext ctx, CultureInfo ci, object value, Type type)
     {
-      ValidateType(value, typeof(Galrotia.SYNOLIO.Service.Data.Time));
-      return ((Galrotia.SYNOLIO.Service.Data.Time)value).ToString();
+      ValidateType(value, typeof(Time));
+      return ((Time)value).ToString();
     }
 
     public override object ConvertFrom(ITypeDescriptorContext ctx, CultureInfo ci, object data)

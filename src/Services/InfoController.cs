@@ -33,7 +33,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Services
     {
       CompanyInfo result = null;
       // The callback assigns the captured result; if it never runs, null is returned.
-      ServiceInvoker.Using<InfoServiceClient>(Create, client => result = client.GetCompanyInfo());
+      ServiceInvoker.Using(Create, client => result = client.GetCompanyInfo());
       return result;
     }
 
