@@ -56,19 +56,19 @@ namespace Galrotia.SYNOLIO.Site.Core
 			}
 
 			/// <summary>
-			/// Throws if asked to render anything other than a Link, since pageName is dereferenced
+			/// Throws if asked to render anything other than a Link, since the link is dereferenced
 			/// without a check.
 			/// </summary>
 			public string ToString(object o)
 			{
-				var pageName = o as Link;
+				var link = o as Link;
 				string tip = GetString("TextViewPage");
 				// The page name is wrapped in double quotes and placed into the TextViewPage text,
 				// which is expected to hold a {0} slot.
-				var subject = string.Format(tip, "\"" + GetString(pageName.KeyPageName) + "\"");
+				var subject = string.Format(tip, "\"" + GetString(link.KeyPageName) + "\"");
 				// Renders only the opening anchor; templates close it with linkEnd.
 				return string.Format("<a href='{0}' title='{1}'>",
-				        _urls[pageName.KeyUrl], subject);
+				        _urls[link.KeyUrl], subject);
 			}
 			public string ToString(object o, string formatName)
 			{

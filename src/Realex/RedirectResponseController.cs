@@ -98,9 +98,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             return false;
         }
 
-        private string GenerateOrderId(string timestamp, string AccountNumber)
+        private string GenerateOrderId(string timestamp, string accountNumber)
         {
-            return string.Format("{0}_{1}", AccountNumber, timestamp);
+            return string.Format("{0}_{1}", accountNumber, timestamp);
         }
 
         private string GenerateHiddenFields(RealexSettings settings, string culture, IRedirectPaymentView view)
@@ -125,9 +125,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             return builder.ToString();
         }
 
-        private string GetHash(string timestamp, RealexSettings settings, string orderId, int ammount)
+        private string GetHash(string timestamp, RealexSettings settings, string orderId, int amount)
         {
-            string data = timestamp + "." + settings.MerchantId + "." + orderId + "." + ammount + "." + CurrencyCode;
+            string data = timestamp + "." + settings.MerchantId + "." + orderId + "." + amount + "." + CurrencyCode;
             string partString = RealexProcessor.ComputeSha1Hash(data);
             partString = partString.ToLower();
             string secondPartString = partString + "." + settings.SharedSecret;

@@ -32,9 +32,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Security
             return SiteContext.Current.IsAuthenticated? Roles : null;
         }
         /// <summary>
-        /// The only role is "users", matching the Role constant that RoleExists checks.
+        /// The only role is Role ("users"), the one RoleExists checks.
         /// </summary>
-        private static string[] Roles = new[] { "users" };
+        private static string[] Roles = new[] { Role };
 
         private string applicationName;
 

@@ -112,12 +112,12 @@ namespace Galrotia.SYNOLIO.Site.Core.Services
 
         public static Data.File GetInvoiceFile(int fileId, int userId)
         {
-            var result = 0;
+            int length = 0;
             Stream zipStream = null;
-            string fileNameRes = null;
-            ServiceInvoker.Using(Create, client => result = client.GetInvoiceFile(fileId, userId, out fileNameRes, out zipStream));
+            string fileName = null;
+            ServiceInvoker.Using(Create, client => length = client.GetInvoiceFile(fileId, userId, out fileName, out zipStream));
 
-            return CreateFile(zipStream, fileNameRes, result);
+            return CreateFile(zipStream, fileName, length);
         }
 
         public static LiftChargeHistory[] GetLiftChargeHistory(int count, int startIndex)
