@@ -128,12 +128,9 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
         private string GetHash(string timestamp, RealexSettings settings, string orderId, int amount)
         {
             string data = timestamp + "." + settings.MerchantId + "." + orderId + "." + amount + "." + CurrencyCode;
-            string partString = RealexProcessor.ComputeSha1Hash(data);
-            partString = partString.ToLower();
+            string partString = RealexProcessor.ComputeSha1Hash(data).ToLower();
             string secondPartString = partString + "." + settings.SharedSecret;
-            string returnString = RealexProcessor.ComputeSha1Hash(secondPartString);
-            returnString = returnString.ToLower();
-            return returnString;
+            return RealexProcessor.ComputeSha1Hash(secondPartString).ToLower();
         }
 
         private string GetResponseHash(string timestamp, RealexSettings settings, RedirectPayment redirectPayment)
@@ -141,9 +138,7 @@ namespace Galrotia.SYNOLIO.Site.Core.Realex
             string data = string.Format(ResponseHashBuilderFormatString, timestamp, settings.MerchantId, redirectPayment.OrderId, redirectPayment.ResultCode, redirectPayment.ResultMessage, redirectPayment.PaymentReference, redirectPayment.AuthCode);
             var partString = RealexProcessor.ComputeSha1Hash(data).ToLower();
             var stringToHash = string.Format(HashAndSecretFormatString, partString, settings.SharedSecret);
-
-            string hash = RealexProcessor.ComputeSha1Hash(stringToHash).ToLower();
-            return hash;
+            return RealexProcessor.ComputeSha1Hash(stringToHash).ToLower();
         }
 
         private string GetCreditsHash(RealexSettings settings, string orderId, decimal liftCredit, decimal serviceCredit)
